@@ -22,8 +22,8 @@ namespace P1RhythmRework
 
         public static int GetLevel(AttackCommand __instance, bool allHalf)
         {
-            var g = GetAccuracy(__instance, allHalf);
-            var inverted = 1f - Mathf.Pow(g, 1f + difficulty*2);
+            var accuracy = GetAccuracy(__instance, allHalf);
+            var inverted = 1f - Mathf.Pow(accuracy, 1f + difficulty*2);
 
             // Levels determined by level thresholds.
             int index = Array.FindIndex(rhythmThresholds, threshold => inverted < threshold);
@@ -35,11 +35,9 @@ namespace P1RhythmRework
             var beatTimer = Plugin.GetValue(__instance, "beatTimer_") as BeatTimer;
             if (beatTimer == null) return 0f;
 
-            int num = (allHalf ? 0 : 1) + 1;
-            
             // Get range.
             bool beat = false;
-            float rate = num == 1 ? beatTimer.getRateToHalfLine(ref beat) : beatTimer.getRateToBeatLine(ref beat);
+            float rate = allHalf ? beatTimer.getRateToHalfLine(ref beat) : beatTimer.getRateToBeatLine(ref beat);
 
             // Offset Timing
             float timing = inputTiming / 15f; // -5 to 5 input timing 
